@@ -262,7 +262,7 @@ namespace Telroria.Dashboard
          
             try
             {
-                FileStream settingsFile = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.Write);
+                FileStream settingsFile = new FileStream(fileName, FileMode.Create, FileAccess.Write);
          
                 portSettings.SaveAsXML(settingsFile);
          

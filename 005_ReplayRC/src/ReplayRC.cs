@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using Telroria.Dashboard;
 using Telroria.Dashboard.UI;
-using Telroria.Utility;
 using Telroria.Windows.UI;
 
 using System.IO;

@@ -14,8 +14,7 @@ namespace Telroria.Dashboard.UI
 		private const int CTRL_C = 11;
 
 		/// <summary>
-		/// Index 0 counts frames FrameType rejects as invalid. Indexes 1 to 3 count the frame types
-		/// it returns.
+		/// Indexed by the type FrameType returns: 0 counts the OI frames, 1 to 3 the robot's frames.
 		/// </summary>
 		private int[] frameCounts = new int[4];
 		private int lastFrame = 0;
@@ -181,6 +180,47 @@ namespace Telroria.Dashboard.UI
 		}
 		#endregion
 
+		/// <summary>
+		/// Packets arrive on the port's own thread, so the work is done on the form's thread.
+		/// </summary>
+		public void UpdatePacket(byte[] packet)
+		{
+			if(InvokeRequired)
+			{
+				Invoke(new Action<byte[]>(UpdatePacket), packet);
+				return;
+			}
+
+			lastFrame = FrameType(packet[CTRL_A], packet[CTRL_C]);
+			frameCounts[lastFrame]++;
+
+			switch(lastFrame)
+			{
+				case 0:
+					frameOI.Load(packet);
+					if(currentView != null)
+						currentView.ShowDataFrameOI(frameOI);
+					break;
+				case 1:
+					frame1.Load(packet);
+					if(currentView != null)
+						currentView.ShowDataFrame1(frame1);
+					break;
+				case 2:
+					frame2.Load(packet);
+					if(currentView != null)
+						currentView.ShowDataFrame2(frame2);
+					break;
+				case 3:
+					frame3.Load(packet);
+					if(currentView != null)
+						currentView.ShowDataFrame3(frame3);
+					break;
+			}
+
+			UpdateFrameCounts();
+		}
+
 		#region Frame Counts Helper Methods
 		private int FrameType(byte ctrlA, byte ctrlC)
 		{
@@ -203,7 +243,7 @@ namespace Telroria.Dashboard.UI
 			if(isCtrlA && isCtrlC)
 				return 3;
 
-			// invalid frame
+			// OI frame
 			return 0;
 		}
 
@@ -231,14 +271,14 @@ namespace Telroria.Dashboard.UI
 		#endregion
 
 		#region DashboardTab Methods
-		private DashboardTabs GetTabs() {
+		internal DashboardTabs GetTabs() {
 			// open the xml file and process it with the XML reader
 			string path = Dashboard.appPath + TABFILE;
 			DashboardTabs tabs = new DashboardTabs(new FileStream(path, FileMode.OpenOrCreate, FileAccess.Read));
 			return tabs;
 		}
 
-		private void SaveTabs(DashboardTabs tabs) {
+		internal void SaveTabs(DashboardTabs tabs) {
 			// save tabs as XML
 			string path = Dashboard.appPath + TABFILE;
 			tabs.SaveAsXML(new FileStream(path, FileMode.Create, FileAccess.Write));
