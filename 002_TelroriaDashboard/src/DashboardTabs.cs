@@ -3,6 +3,7 @@ using System.Xml;
 using System.IO;
 using System.Collections;
 using System.Reflection;
+using System.Security;
 
 using Telroria.Dashboard.UI;
 
@@ -51,7 +52,7 @@ namespace Telroria.Dashboard
 			for (int i = 0; i < Count; i++) {
 				t = this[i];
 				w.WriteLine("\t<tab visible=\"{0}\">", t.Visible);
-				w.WriteLine("\t\t<name>{0}</name>", t.Name);
+				w.WriteLine("\t\t<name>{0}</name>", SecurityElement.Escape(t.Name));
 				w.WriteLine("\t\t<assembly>{0}</assembly>", t.AssemblyName);
 				w.WriteLine("\t\t<class>{0}</class>", t.ClassName);
 				w.WriteLine("\t</tab>");
@@ -75,7 +76,10 @@ namespace Telroria.Dashboard
 
 			int count = 0;
 
-			while(r.Read())
+			// A case that reads a whole element leaves the reader on the node after it, so the
+			// loop reads on only after the other nodes.
+			r.Read();
+			while(!r.EOF)
 			{
 				// Element names are upper-cased, so tags match regardless of case.
 				node = r.Name.ToUpper();
@@ -101,19 +105,19 @@ namespace Telroria.Dashboard
 						break;
 
 					case "NAME":
-						// ReadElementString moves the reader past the element, so the next Read
-						// continues after it.
+						// ReadElementString moves the reader past the element, onto the next node.
 						tabName = r.ReadElementString();
-						break;
+						continue;
 
 					case "ASSEMBLY":
 						tabAssemblyName = r.ReadElementString();
-						break;
+						continue;
 
 					case "CLASS":
 						tabClassName = r.ReadElementString();
-						break;
+						continue;
 				}
+				r.Read();
 			}
 
 			r.Close();

@@ -238,15 +238,17 @@ namespace Telroria.Dashboard
             {
                 try
                 {
-                    FileStream settingsFile = new FileStream(fileName, FileMode.Open, FileAccess.Read);
+                    // The using block closes the file also when the XML load throws.
+                    using (FileStream settingsFile = new FileStream(fileName, FileMode.Open, FileAccess.Read))
+                    {
+                        portSettings = CommBase.CommBaseSettings.LoadFromXML(settingsFile);
                 
-                    portSettings = CommBase.CommBaseSettings.LoadFromXML(settingsFile);
+                        settingsFile.Close();
                 
-                    settingsFile.Close();
-                
-                    // A null result from the XML load counts as failure, so the caller falls back
-                    // to the defaults.
-                    return (portSettings != null);
+                        // A null result from the XML load counts as failure, so the caller falls
+                        // back to the defaults.
+                        return (portSettings != null);
+                    }
                 }
                 catch
                 {

@@ -59,9 +59,10 @@ namespace Telroria.Windows.UI
 			get {return barColor;}
 			set 
 			{
-				// The colour setters only swap the brush or pen; the new colour appears at the
-				// next redraw.
+				// The colour setters only swap the brush or pen, disposing the old one; the new
+				// colour appears at the next redraw.
 				barColor  = value;
+				fillBrush.Dispose();
 				fillBrush = new SolidBrush(value);
 			}
 		}
@@ -75,6 +76,7 @@ namespace Telroria.Windows.UI
 			set 
 			{
 				backgroundColor = value;
+				bgBrush.Dispose();
 				bgBrush = new SolidBrush(value);
 			}
 		}
@@ -88,6 +90,7 @@ namespace Telroria.Windows.UI
 			set 
 			{
 				borderColor = value;
+				borderPen.Dispose();
 				borderPen   = new Pen(value);
 			}
 		}
@@ -110,6 +113,7 @@ namespace Telroria.Windows.UI
 			set
 			{
 				textColor = value;
+				fontBrush.Dispose();
 				fontBrush = new SolidBrush(value);
 			}
 		}
@@ -204,6 +208,7 @@ namespace Telroria.Windows.UI
 			labelPos.Y     -= labelSize.Height / 2f;
 
 			g.DrawString(s, barFont, fontBrush, labelPos);
+			g.Dispose();
 		}
 
 		protected override void Dispose( bool disposing )
@@ -214,6 +219,11 @@ namespace Telroria.Windows.UI
 				{
 					this.components.Dispose();
 				}
+				bgBrush.Dispose();
+				fillBrush.Dispose();
+				fontBrush.Dispose();
+				borderPen.Dispose();
+				barFont.Dispose();
 			}
 			base.Dispose( disposing );
 		}

@@ -43,8 +43,8 @@ namespace Telroria.Windows.UI
 
 			labelFont = new Font("MS Sans Serif", 8);
 
-			this.Width	= WIDTH;
-			this.Height	= HEIGHT;
+			this.Width	= (WIDTH  + BORDER) + BORDER;
+			this.Height	= (HEIGHT + BORDER) + BORDER;
 
 			PaintControl();
 
@@ -102,8 +102,8 @@ namespace Telroria.Windows.UI
 
 			// Clear the whole control and draw the outer boundary
 			g.Clear(Color.White);
-			g.DrawRectangle(new Pen(Color.Black, 1), 0, 0, outerWidth, outerHeight);
-			g.DrawRectangle(new Pen(Color.DarkGray, 1), BORDER, BORDER, WIDTH, HEIGHT);
+			g.DrawRectangle(Pens.Black, 0, 0, outerWidth, outerHeight);
+			g.DrawRectangle(Pens.DarkGray, BORDER, BORDER, WIDTH, HEIGHT);
 
 			// Draw the points
 			DrawPoint(1, 1,				Color.Black,	g, LabelLocation.Bottom);
@@ -114,6 +114,7 @@ namespace Telroria.Windows.UI
 			{
 				System.Drawing.Drawing2D.HatchBrush  hBrush2 = new System.Drawing.Drawing2D.HatchBrush(System.Drawing.Drawing2D.HatchStyle.BackwardDiagonal, Color.LightGray, Color.White);
 				g.FillRectangle(hBrush2, BORDER + 5, BORDER + 5, WIDTH - 10, HEIGHT - 10);
+				hBrush2.Dispose();
 				DrawString("TARGET NOT VISIBLE!", WIDTH / 2, HEIGHT / 2, g, LabelLocation.Top);
 			}
 			else
@@ -124,6 +125,8 @@ namespace Telroria.Windows.UI
 				DrawPoint(x2, y2, Color.Blue, g, LabelLocation.Right);
 				DrawPoint(x, y,	  Color.Red,  g, LabelLocation.Bottom);
 			}
+
+			g.Dispose();
 		}
 
 		/// <summary>
@@ -135,7 +138,8 @@ namespace Telroria.Windows.UI
 		{
 			Point p	= TransformPoint(x, y);
 
-			g.FillRectangle(new SolidBrush(c), p.X-3, p.Y-3, 6, 6);
+			using (SolidBrush brush = new SolidBrush(c))
+				g.FillRectangle(brush, p.X-3, p.Y-3, 6, 6);
 			// The label gets camera coordinates, not p, because DrawString applies TransformPoint
 			// itself.
 			DrawString(x + "," + y, x, y, g, loc);
@@ -152,10 +156,12 @@ namespace Telroria.Windows.UI
 
 			System.Drawing.Drawing2D.HatchBrush  hBrush = new System.Drawing.Drawing2D.HatchBrush(System.Drawing.Drawing2D.HatchStyle.BackwardDiagonal, Color.LightBlue, Color.White);
 
-			// Both axes are mirrored, so width and height are positive only when x1 >= x2 and y1
-			// >= y2 in camera coordinates.
-			g.FillRectangle (hBrush, 			p1.X, p1.Y, p2.X - p1.X, p2.Y - p1.Y);
-			g.DrawRectangle (new Pen(Color.Blue, 1),p1.X, p1.Y, p2.X - p1.X, p2.Y - p1.Y);
+			// Both axes are mirrored, so the camera's larger corner is the top left on screen. The box
+			// spans the two corners in whichever order the camera sends them.
+			Rectangle box = Rectangle.FromLTRB(Math.Min(p1.X, p2.X), Math.Min(p1.Y, p2.Y), Math.Max(p1.X, p2.X), Math.Max(p1.Y, p2.Y));
+			g.FillRectangle (hBrush, 			box);
+			g.DrawRectangle (Pens.Blue,			box);
+			hBrush.Dispose();
 		}
 
 		/// <summary>
@@ -213,7 +219,7 @@ namespace Telroria.Windows.UI
 					
 			}
 
-			g.DrawString(s, labelFont, new SolidBrush(Color.Black),	point);
+			g.DrawString(s, labelFont, Brushes.Black,	point);
 		}
 
 		protected override void Dispose( bool disposing )

@@ -115,14 +115,15 @@ namespace Telroria.Windows.UI
 
 		/// <summary>
 		/// This method loads the field and robot icon images from the resource compiled into
-		/// the control assembly.
+		/// the control assembly. Images from a resource are copied, as an image read from a stream
+		/// needs the stream open for as long as it is drawn.
 		/// </summary>
 		private void LoadImages()
 		{
 			System.Reflection.Assembly myAssembly = System.Reflection.Assembly.GetExecutingAssembly();
 
 			System.IO.Stream myStream			  = myAssembly.GetManifestResourceStream("DashboardControls.field.bmp");
-			fieldImage							  = System.Drawing.Image.FromStream(myStream);
+			fieldImage							  = new System.Drawing.Bitmap(System.Drawing.Image.FromStream(myStream));
 			myStream.Close();
 			try
 			{
@@ -131,7 +132,7 @@ namespace Telroria.Windows.UI
 			catch
 			{
 				myStream								= myAssembly.GetManifestResourceStream("DashboardControls.robot.png");
-				robotImage								= (System.Drawing.Bitmap) System.Drawing.Image.FromStream(myStream);
+				robotImage								= new System.Drawing.Bitmap(System.Drawing.Image.FromStream(myStream));
 			}
 			// The colour of the top-left pixel is treated as the icon background and made
 			// transparent.
@@ -220,7 +221,7 @@ namespace Telroria.Windows.UI
 		/// </summary>
 		public void ClearField()
 		{
-			fieldG.DrawRectangle(new Pen(Color.Black, 1), 0, 0, fieldImage.Width + 1, fieldImage.Height + 1);
+			fieldG.DrawRectangle(Pens.Black, 0, 0, fieldImage.Width + 1, fieldImage.Height + 1);
 			fieldG.DrawImageUnscaled(fieldImage, 1, 1);
 		}
 
@@ -233,7 +234,8 @@ namespace Telroria.Windows.UI
 			p1  = TransformPoint(p1.X, p1.Y);
 			p2  = TransformPoint(p2.X, p2.Y);
 		
-			fieldG.DrawLine(new Pen(c, width), p1, p2);
+			using (Pen pen = new Pen(c, width))
+				fieldG.DrawLine(pen, p1, p2);
 		}
 
 		/// <summary>

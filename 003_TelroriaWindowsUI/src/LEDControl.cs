@@ -49,6 +49,7 @@ namespace Telroria.Windows.UI
 			{
 				// Changing a colour does not redraw; it shows at the next paint or Value change.
 				onColor = value;
+				onBrush.Dispose();
 				onBrush = new SolidBrush(onColor);
 			}
 		}
@@ -63,6 +64,7 @@ namespace Telroria.Windows.UI
 			set
 			{
 				offColor = value;
+				offBrush.Dispose();
 				offBrush = new SolidBrush(offColor);
 			}
 		}
@@ -120,6 +122,7 @@ namespace Telroria.Windows.UI
 			}
 
 			g.DrawEllipse(borderColor,  0f, 0f, _w, _w);
+			g.Dispose();
 		}
 
 		protected override void Dispose( bool disposing )
@@ -130,6 +133,9 @@ namespace Telroria.Windows.UI
 				{
 					this.components.Dispose();
 				}
+				onBrush.Dispose();
+				offBrush.Dispose();
+				borderColor.Dispose();
 			}
 			base.Dispose( disposing );
 		}

@@ -132,6 +132,21 @@ namespace Telroria.Dashboard.Tests
 				Assert.Equal(defaultViews, Program.Tabs(form).TabPages.Cast<TabPage>().Select(p => p.Text));
 				Assert.True(views[4].Checked);
 			}
+
+			// A view that fails to load keeps its menu item, so the next item still toggles its own view.
+			dir = Program.NewFolder();
+			DashboardTabs tabs = new DashboardTabs();
+			tabs.Add("Missing", "Missing", "Missing.View", "true");
+			tabs.Add("Recording", "Dashboard.Tests", typeof(RecordingView).FullName, "true");
+			tabs.SaveAsXML(File.Create(dir + "DashboardTabs.xml"));
+			Program.ClosingMessageBoxes(delegate
+			{
+				using (DashboardUI form = new DashboardUI())
+				{
+					form.Menu.MenuItems[2].MenuItems[4].PerformClick();
+					Assert.Equal(new[] { "true", "false" }, new[] { Program.SavedTabs(dir)[0].Visible, Program.SavedTabs(dir)[1].Visible });
+				}
+			});
 		}
 
 		[Fact]

@@ -37,6 +37,24 @@ namespace Telroria.Dashboard.Tests
 			return packet;
 		}
 
+		/// <summary>
+		/// Runs the action and closes each message box it shows, as a user would with OK.
+		/// </summary>
+		public static void ClosingMessageBoxes(Action action)
+		{
+			using (Timer timer = new Timer())
+			{
+				timer.Interval = 100;
+				timer.Tick += delegate
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+						box.Close();
+				};
+				timer.Start();
+				action();
+			}
+		}
+
 		public static T Find<T>(Control parent, string name) where T : Control
 		{
 			return (T)parent.Controls.Find(name, true).Single();

@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using Telroria.Dashboard.UI;
@@ -42,11 +43,20 @@ namespace Telroria.Dashboard.Tests
 			Assert.Equal(0, Program.Find<LEDControl>(breakers, "RLY2_Reverse").Value);
 
 			DashboardRC_Camera camera = new DashboardRC_Camera();
-			camera.ShowDataFrame2(Load<DataFrame2>(Program.Packet(16, 50, 5, 60)));
+			// The centroid (50, 60) in a bounding box from (20, 30) to (80, 100).
+			camera.ShowDataFrame2(Load<DataFrame2>(Program.Packet(16, 50, 5, 60, 8, 20, 10, 30, 12, 80, 14, 100)));
 			CMUCamControl cam = Program.Find<CMUCamControl>(camera, "Camera");
 			FieldInfo x = typeof(CMUCamControl).GetField("x", BindingFlags.NonPublic | BindingFlags.Instance);
 			FieldInfo y = typeof(CMUCamControl).GetField("y", BindingFlags.NonPublic | BindingFlags.Instance);
 			Assert.Equal(new object[] { 50, 60 }, new object[] { x.GetValue(cam), y.GetValue(cam) });
+			// The box is drawn: the screen is mirrored, so its left edge is at x = 264 - 80 = 184, from
+			// y = 184 - 100 = 84 down to 184 - 30 = 154.
+			using (Bitmap image = new Bitmap(cam.Width, cam.Height))
+			using (Graphics g = Graphics.FromImage(image))
+			{
+				typeof(CMUCamControl).GetMethod("DrawBoundingBox", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cam, new object[] { g });
+				Assert.Equal(Color.Blue.ToArgb(), image.GetPixel(184, 119).ToArgb());
+			}
 		}
 
 		[Fact]

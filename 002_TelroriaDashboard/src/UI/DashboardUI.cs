@@ -333,13 +333,14 @@ namespace Telroria.Dashboard.UI
 									tabs[i].ClassName,
 									tabs[i].Visible);
 					// Hidden views still get a menu item, left unchecked, so the user can switch
-					// them back on.
-					if (tabs[i].Visible == "true")
-						AddTab(tabs[i].Name, tabs[i].GetControl());
+					// them back on. The item comes before the control, so a view that fails to
+					// load keeps its place and the menu stays in file order.
 					item = new MenuItem(tabs[i].Name);
 					item.Checked = tabs[i].Visible == "true";
 					item.Click += new EventHandler(TabMenu_Click);
 					mnuView.MenuItems.Add(item);
+					if (tabs[i].Visible == "true")
+						AddTab(tabs[i].Name, tabs[i].GetControl());
 				}
 				catch (Exception ex) {
 					hasError = true;
@@ -373,7 +374,7 @@ namespace Telroria.Dashboard.UI
 
 			item.Checked = !item.Checked;
 			// The menu index minus the three fixed items gives the entry's position in the file.
-			// This relies on menu order matching file order.
+			// LoadTabs adds an item for every entry, so menu order matches file order.
 			tabs[index - 3].Visible = item.Checked ? "true" : "false";
 
 			SaveTabs(tabs);
