@@ -243,8 +243,6 @@ namespace Telroria.Dashboard
                     {
                         portSettings = CommBase.CommBaseSettings.LoadFromXML(settingsFile);
                 
-                        settingsFile.Close();
-                
                         // A null result from the XML load counts as failure, so the caller falls
                         // back to the defaults.
                         return (portSettings != null);

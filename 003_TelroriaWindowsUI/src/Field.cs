@@ -123,7 +123,8 @@ namespace Telroria.Windows.UI
 			System.Reflection.Assembly myAssembly = System.Reflection.Assembly.GetExecutingAssembly();
 
 			System.IO.Stream myStream			  = myAssembly.GetManifestResourceStream("DashboardControls.field.bmp");
-			fieldImage							  = new System.Drawing.Bitmap(System.Drawing.Image.FromStream(myStream));
+			using (System.Drawing.Image image = System.Drawing.Image.FromStream(myStream))
+				fieldImage						  = new System.Drawing.Bitmap(image);
 			myStream.Close();
 			try
 			{
@@ -132,7 +133,8 @@ namespace Telroria.Windows.UI
 			catch
 			{
 				myStream								= myAssembly.GetManifestResourceStream("DashboardControls.robot.png");
-				robotImage								= new System.Drawing.Bitmap(System.Drawing.Image.FromStream(myStream));
+				using (System.Drawing.Image image = System.Drawing.Image.FromStream(myStream))
+					robotImage							= new System.Drawing.Bitmap(image);
 			}
 			// The colour of the top-left pixel is treated as the icon background and made
 			// transparent.
