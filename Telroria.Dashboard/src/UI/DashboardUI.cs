@@ -34,21 +34,21 @@ namespace Telroria.Dashboard.UI
 		private System.Windows.Forms.StatusBarPanel ctlPanelF1;
 		private System.Windows.Forms.StatusBarPanel ctlPanelF2;
 		private System.Windows.Forms.StatusBarPanel ctlPanelF3;
-		private System.Windows.Forms.MenuItem menuItem4;
+		private System.Windows.Forms.MenuItem mnuPortSeparator;
 		private System.Windows.Forms.MenuItem mnuPortClose;
 		private System.Windows.Forms.MenuItem mnuPortRefresh;
 		private System.Windows.Forms.TabControl ctlTabs;
 		private System.Windows.Forms.MenuItem mnuView;
 		private System.Windows.Forms.MenuItem mnuReload;
-		private System.Windows.Forms.StatusBarPanel ctlPanelF;
+		private System.Windows.Forms.StatusBarPanel ctlPanelF0Label;
 		private System.Windows.Forms.StatusBarPanel ctlPanelF0;
-		private System.Windows.Forms.StatusBarPanel statusBarPanel1;
-		private System.Windows.Forms.StatusBarPanel statusBarPanel2;
-		private System.Windows.Forms.StatusBarPanel statusBarPanel3;
-		private System.Windows.Forms.MenuItem menuItem1;
-		private System.Windows.Forms.MenuItem menuItem2;
-		private System.Windows.Forms.MenuItem menuItem3;
-		private System.Windows.Forms.MenuItem menuItem5;
+		private System.Windows.Forms.StatusBarPanel ctlPanelF1Label;
+		private System.Windows.Forms.StatusBarPanel ctlPanelF2Label;
+		private System.Windows.Forms.StatusBarPanel ctlPanelF3Label;
+		private System.Windows.Forms.MenuItem mnuViewSeparator;
+		private System.Windows.Forms.MenuItem mnuUDPSetup;
+		private System.Windows.Forms.MenuItem mnuAbout;
+		private System.Windows.Forms.MenuItem mnuImport;
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
@@ -461,35 +461,35 @@ namespace Telroria.Dashboard.UI
 			this.ctlStatus = new System.Windows.Forms.StatusBar();
 			this.ctlPanelStatus = new System.Windows.Forms.StatusBarPanel();
 			this.ctlPanelPort = new System.Windows.Forms.StatusBarPanel();
-			this.ctlPanelF = new System.Windows.Forms.StatusBarPanel();
+			this.ctlPanelF0Label = new System.Windows.Forms.StatusBarPanel();
 			this.ctlPanelF0 = new System.Windows.Forms.StatusBarPanel();
-			this.statusBarPanel1 = new System.Windows.Forms.StatusBarPanel();
+			this.ctlPanelF1Label = new System.Windows.Forms.StatusBarPanel();
 			this.ctlPanelF1 = new System.Windows.Forms.StatusBarPanel();
-			this.statusBarPanel2 = new System.Windows.Forms.StatusBarPanel();
+			this.ctlPanelF2Label = new System.Windows.Forms.StatusBarPanel();
 			this.ctlPanelF2 = new System.Windows.Forms.StatusBarPanel();
-			this.statusBarPanel3 = new System.Windows.Forms.StatusBarPanel();
+			this.ctlPanelF3Label = new System.Windows.Forms.StatusBarPanel();
 			this.ctlPanelF3 = new System.Windows.Forms.StatusBarPanel();
 			this.ctlMenu = new System.Windows.Forms.MainMenu();
 			this.mnuPort = new System.Windows.Forms.MenuItem();
 			this.mnuPortClose = new System.Windows.Forms.MenuItem();
 			this.mnuPortRefresh = new System.Windows.Forms.MenuItem();
-			this.menuItem4 = new System.Windows.Forms.MenuItem();
-			this.menuItem2 = new System.Windows.Forms.MenuItem();
+			this.mnuPortSeparator = new System.Windows.Forms.MenuItem();
+			this.mnuUDPSetup = new System.Windows.Forms.MenuItem();
 			this.mnuView = new System.Windows.Forms.MenuItem();
 			this.mnuReload = new System.Windows.Forms.MenuItem();
-			this.menuItem1 = new System.Windows.Forms.MenuItem();
-			this.menuItem3 = new System.Windows.Forms.MenuItem();
+			this.mnuViewSeparator = new System.Windows.Forms.MenuItem();
+			this.mnuAbout = new System.Windows.Forms.MenuItem();
 			this.ctlTabs = new System.Windows.Forms.TabControl();
-			this.menuItem5 = new System.Windows.Forms.MenuItem();
+			this.mnuImport = new System.Windows.Forms.MenuItem();
 			((System.ComponentModel.ISupportInitialize)(this.ctlPanelStatus)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.ctlPanelPort)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.ctlPanelF)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.ctlPanelF0Label)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.ctlPanelF0)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.statusBarPanel1)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.ctlPanelF1Label)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.ctlPanelF1)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.statusBarPanel2)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.ctlPanelF2Label)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.ctlPanelF2)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.statusBarPanel3)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.ctlPanelF3Label)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.ctlPanelF3)).BeginInit();
 			this.SuspendLayout();
 			// 
@@ -500,13 +500,13 @@ namespace Telroria.Dashboard.UI
 			this.ctlStatus.Panels.AddRange(new System.Windows.Forms.StatusBarPanel[] {
 																						 this.ctlPanelStatus,
 																						 this.ctlPanelPort,
-																						 this.ctlPanelF,
+																						 this.ctlPanelF0Label,
 																						 this.ctlPanelF0,
-																						 this.statusBarPanel1,
+																						 this.ctlPanelF1Label,
 																						 this.ctlPanelF1,
-																						 this.statusBarPanel2,
+																						 this.ctlPanelF2Label,
 																						 this.ctlPanelF2,
-																						 this.statusBarPanel3,
+																						 this.ctlPanelF3Label,
 																						 this.ctlPanelF3});
 			this.ctlStatus.ShowPanels = true;
 			this.ctlStatus.Size = new System.Drawing.Size(992, 22);
@@ -520,48 +520,48 @@ namespace Telroria.Dashboard.UI
 			// 
 			this.ctlPanelPort.Width = 50;
 			// 
-			// ctlPanelF
+			// ctlPanelF0Label
 			// 
-			this.ctlPanelF.Alignment = System.Windows.Forms.HorizontalAlignment.Center;
-			this.ctlPanelF.BorderStyle = System.Windows.Forms.StatusBarPanelBorderStyle.Raised;
-			this.ctlPanelF.Text = "OI Frame";
-			this.ctlPanelF.Width = 120;
+			this.ctlPanelF0Label.Alignment = System.Windows.Forms.HorizontalAlignment.Center;
+			this.ctlPanelF0Label.BorderStyle = System.Windows.Forms.StatusBarPanelBorderStyle.Raised;
+			this.ctlPanelF0Label.Text = "OI Frame";
+			this.ctlPanelF0Label.Width = 120;
 			// 
 			// ctlPanelF0
 			// 
 			this.ctlPanelF0.Alignment = System.Windows.Forms.HorizontalAlignment.Right;
 			this.ctlPanelF0.Width = 50;
 			// 
-			// statusBarPanel1
+			// ctlPanelF1Label
 			// 
-			this.statusBarPanel1.Alignment = System.Windows.Forms.HorizontalAlignment.Center;
-			this.statusBarPanel1.BorderStyle = System.Windows.Forms.StatusBarPanelBorderStyle.Raised;
-			this.statusBarPanel1.Text = "Frame 1";
-			this.statusBarPanel1.Width = 50;
+			this.ctlPanelF1Label.Alignment = System.Windows.Forms.HorizontalAlignment.Center;
+			this.ctlPanelF1Label.BorderStyle = System.Windows.Forms.StatusBarPanelBorderStyle.Raised;
+			this.ctlPanelF1Label.Text = "Frame 1";
+			this.ctlPanelF1Label.Width = 50;
 			// 
 			// ctlPanelF1
 			// 
 			this.ctlPanelF1.Alignment = System.Windows.Forms.HorizontalAlignment.Right;
 			this.ctlPanelF1.Width = 50;
 			// 
-			// statusBarPanel2
+			// ctlPanelF2Label
 			// 
-			this.statusBarPanel2.Alignment = System.Windows.Forms.HorizontalAlignment.Center;
-			this.statusBarPanel2.BorderStyle = System.Windows.Forms.StatusBarPanelBorderStyle.Raised;
-			this.statusBarPanel2.Text = "Frame 2";
-			this.statusBarPanel2.Width = 50;
+			this.ctlPanelF2Label.Alignment = System.Windows.Forms.HorizontalAlignment.Center;
+			this.ctlPanelF2Label.BorderStyle = System.Windows.Forms.StatusBarPanelBorderStyle.Raised;
+			this.ctlPanelF2Label.Text = "Frame 2";
+			this.ctlPanelF2Label.Width = 50;
 			// 
 			// ctlPanelF2
 			// 
 			this.ctlPanelF2.Alignment = System.Windows.Forms.HorizontalAlignment.Right;
 			this.ctlPanelF2.Width = 50;
 			// 
-			// statusBarPanel3
+			// ctlPanelF3Label
 			// 
-			this.statusBarPanel3.Alignment = System.Windows.Forms.HorizontalAlignment.Center;
-			this.statusBarPanel3.BorderStyle = System.Windows.Forms.StatusBarPanelBorderStyle.Raised;
-			this.statusBarPanel3.Text = "Frame 3";
-			this.statusBarPanel3.Width = 50;
+			this.ctlPanelF3Label.Alignment = System.Windows.Forms.HorizontalAlignment.Center;
+			this.ctlPanelF3Label.BorderStyle = System.Windows.Forms.StatusBarPanelBorderStyle.Raised;
+			this.ctlPanelF3Label.Text = "Frame 3";
+			this.ctlPanelF3Label.Width = 50;
 			// 
 			// ctlPanelF3
 			// 
@@ -572,9 +572,9 @@ namespace Telroria.Dashboard.UI
 			// 
 			this.ctlMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																					this.mnuPort,
-																					this.menuItem2,
+																					this.mnuUDPSetup,
 																					this.mnuView,
-																					this.menuItem3});
+																					this.mnuAbout});
 			// 
 			// mnuPort
 			// 
@@ -582,7 +582,7 @@ namespace Telroria.Dashboard.UI
 			this.mnuPort.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																					this.mnuPortClose,
 																					this.mnuPortRefresh,
-																					this.menuItem4});
+																					this.mnuPortSeparator});
 			this.mnuPort.Text = "&Port";
 			// 
 			// mnuPortClose
@@ -597,24 +597,24 @@ namespace Telroria.Dashboard.UI
 			this.mnuPortRefresh.Text = "&Refresh List";
 			this.mnuPortRefresh.Click += new System.EventHandler(this.mnuPortRefresh_Click);
 			// 
-			// menuItem4
+			// mnuPortSeparator
 			// 
-			this.menuItem4.Index = 2;
-			this.menuItem4.Text = "-";
+			this.mnuPortSeparator.Index = 2;
+			this.mnuPortSeparator.Text = "-";
 			// 
-			// menuItem2
+			// mnuUDPSetup
 			// 
-			this.menuItem2.Index = 1;
-			this.menuItem2.Text = "&UDP Setup";
-			this.menuItem2.Click += new System.EventHandler(this.menuItem2_Click);
+			this.mnuUDPSetup.Index = 1;
+			this.mnuUDPSetup.Text = "&UDP Setup";
+			this.mnuUDPSetup.Click += new System.EventHandler(this.mnuUDPSetup_Click);
 			// 
 			// mnuView
 			// 
 			this.mnuView.Index = 2;
 			this.mnuView.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-																					this.menuItem5,
+																					this.mnuImport,
 																					this.mnuReload,
-																					this.menuItem1});
+																					this.mnuViewSeparator});
 			this.mnuView.Text = "&Views";
 			// 
 			// mnuReload
@@ -623,16 +623,16 @@ namespace Telroria.Dashboard.UI
 			this.mnuReload.Text = "&Reload Views";
 			this.mnuReload.Click += new System.EventHandler(this.mnuReload_Click);
 			// 
-			// menuItem1
+			// mnuViewSeparator
 			// 
-			this.menuItem1.Index = 2;
-			this.menuItem1.Text = "-";
+			this.mnuViewSeparator.Index = 2;
+			this.mnuViewSeparator.Text = "-";
 			// 
-			// menuItem3
+			// mnuAbout
 			// 
-			this.menuItem3.Index = 3;
-			this.menuItem3.Text = "About";
-			this.menuItem3.Click += new System.EventHandler(this.menuItem3_Click);
+			this.mnuAbout.Index = 3;
+			this.mnuAbout.Text = "About";
+			this.mnuAbout.Click += new System.EventHandler(this.mnuAbout_Click);
 			// 
 			// ctlTabs
 			// 
@@ -642,11 +642,11 @@ namespace Telroria.Dashboard.UI
 			this.ctlTabs.Size = new System.Drawing.Size(672, 312);
 			this.ctlTabs.TabIndex = 1;
 			// 
-			// menuItem5
+			// mnuImport
 			// 
-			this.menuItem5.Index = 0;
-			this.menuItem5.Text = "&Import View";
-			this.menuItem5.Click += new System.EventHandler(this.menuItem5_Click);
+			this.mnuImport.Index = 0;
+			this.mnuImport.Text = "&Import View";
+			this.mnuImport.Click += new System.EventHandler(this.mnuImport_Click);
 			// 
 			// DashboardUI
 			// 
@@ -659,13 +659,13 @@ namespace Telroria.Dashboard.UI
 			this.Text = "FRC Dashboard Viewer";
 			((System.ComponentModel.ISupportInitialize)(this.ctlPanelStatus)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.ctlPanelPort)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.ctlPanelF)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.ctlPanelF0Label)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.ctlPanelF0)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.statusBarPanel1)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.ctlPanelF1Label)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.ctlPanelF1)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.statusBarPanel2)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.ctlPanelF2Label)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.ctlPanelF2)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.statusBarPanel3)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.ctlPanelF3Label)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.ctlPanelF3)).EndInit();
 			this.ResumeLayout(false);
 
@@ -705,18 +705,18 @@ namespace Telroria.Dashboard.UI
 			LoadTabs();
 		}
 
-		private void menuItem2_Click(object sender, System.EventArgs e)
+		private void mnuUDPSetup_Click(object sender, System.EventArgs e)
 		{
 			UDPSetup setup = new UDPSetup();
 			setup.ShowDialog();
 		}
 
-		private void menuItem3_Click(object sender, System.EventArgs e) // "About"
+		private void mnuAbout_Click(object sender, System.EventArgs e)
 		{
 			MessageBox.Show("15 February 2005\nJane Doe\njane.doe@mail.example", "About");
 		}
 
-		private void menuItem5_Click(object sender, System.EventArgs e) // "Import View"
+		private void mnuImport_Click(object sender, System.EventArgs e)
 		{
 			if(Dashboard.dashboardPort.IsOpen())
 			{
