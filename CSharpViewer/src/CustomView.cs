@@ -68,40 +68,40 @@ namespace CSharpViewer
 
 			//Combine the bytes PWM11, PWM12 and PWM13 with the high bits packed into PWM14
 
-			int value1 = data.PWM11;
-			int value2 = data.PWM12;
-			int value3 = data.PWM13;
+			int x = data.PWM11;
+			int y = data.PWM12;
+			int heading = data.PWM13;
 			// PWM14 carries the high bits of all three values. Its bits 7-5 become bits 10-8 of
-			// value1, so value1 spans 0 to 2047. For example, PWM14 = 0xE0 and PWM11 = 5 give
-			// value1 = 0x700 | 5 = 1797.
-			int mask = ((int) data.PWM14 & 0xE0) << 3;
-			value1 |= mask;
+			// x, so x spans 0 to 2047. For example, PWM14 = 0xE0 and PWM11 = 5 give
+			// x = 0x700 | 5 = 1797.
+			int mask = (data.PWM14 & 0xE0) << 3;
+			x |= mask;
 
-			// Bits 4-2 of PWM14 become bits 10-8 of value2, so value2 also spans 0 to 2047.
-			mask = ((int) data.PWM14 & 0x1C) << 6;
-			value2 |= mask;
+			// Bits 4-2 of PWM14 become bits 10-8 of y, so y also spans 0 to 2047.
+			mask = (data.PWM14 & 0x1C) << 6;
+			y |= mask;
 
-			// Only two bits remain, bits 1-0, which become bits 9-8, so value3 is limited to 0 to
+			// Only two bits remain, bits 1-0, which become bits 9-8, so heading is limited to 0 to
 			// 1023.
-			mask = ((int) data.PWM14 & 0x03) << 8;
-			value3 |= mask;
+			mask = (data.PWM14 & 0x03) << 8;
+			heading |= mask;
 
 			//Show the robot's relative location
-			Field.DrawRobot(value1, value2, value3);
+			Field.DrawRobot(x, y, heading);
 		}
 
 
 		public override void ShowDataFrame2(DataFrame2 data)
 		{
 			//Show each bit of LED byte 1, bit 0 is the low bit
-            B0.Value = ((data.LED_BYTE1 & 0x01) == 0x01) ? (short)1 : (short)0;
-			B1.Value = ((data.LED_BYTE1 & 0x02) == 0x02)? (short)1:(short) 0;
-			B2.Value = ((data.LED_BYTE1 & 0x04) == 0x04)? (short)1:(short) 0;
-			B3.Value = ((data.LED_BYTE1 & 0x08) == 0x08)? (short)1:(short) 0;
-			B4.Value = ((data.LED_BYTE1 & 0x10) == 0x10)? (short)1:(short) 0;
-			B5.Value = ((data.LED_BYTE1 & 0x20) == 0x20)? (short)1:(short) 0;
-			B6.Value = ((data.LED_BYTE1 & 0x40) == 0x40)? (short)1:(short) 0;
-			B7.Value = ((data.LED_BYTE1 & 0x80) == 0x80)? (short)1:(short) 0;
+            B0.Value = ((data.LED_BYTE1 & 0x01) == 0x01) ? 1 : 0;
+			B1.Value = ((data.LED_BYTE1 & 0x02) == 0x02)? 1 : 0;
+			B2.Value = ((data.LED_BYTE1 & 0x04) == 0x04)? 1 : 0;
+			B3.Value = ((data.LED_BYTE1 & 0x08) == 0x08)? 1 : 0;
+			B4.Value = ((data.LED_BYTE1 & 0x10) == 0x10)? 1 : 0;
+			B5.Value = ((data.LED_BYTE1 & 0x20) == 0x20)? 1 : 0;
+			B6.Value = ((data.LED_BYTE1 & 0x40) == 0x40)? 1 : 0;
+			B7.Value = ((data.LED_BYTE1 & 0x80) == 0x80)? 1 : 0;
 
 			//Update the Camera Control - passes in the bounding box coordinates and the centroid.
             Camera.UpdateCameraOutput(data.User_Byte1, data.User_Byte2, data.User_Byte3, 
