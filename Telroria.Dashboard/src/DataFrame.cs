@@ -3,7 +3,7 @@ using System;
 namespace Telroria.Dashboard
 {
 	/// <summary>
-	/// The basebase class of all DataFrame classes.  
+	/// The base class of all DataFrame classes.  
 	/// Includes most common fields.
 	/// </summary>
 	public abstract class DataFrameBase

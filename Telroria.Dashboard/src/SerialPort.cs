@@ -97,19 +97,15 @@ namespace Telroria.Dashboard
 
         public bool IsOpen()
         {
-            bool isOpen = false;
-
             // Any exception while reading Online is reported as closed.
             try
             {
-                isOpen = Online;
+                return Online;
             }
             catch
             {
-                isOpen = false;
+                return false;
             }
-
-            return isOpen;
         }
      
         /// <summary>

@@ -36,7 +36,6 @@ namespace Telroria.Windows.UI
 			textColor		 = Color.Black;
 			backgroundColor  = Color.White;
 			borderColor		 = Color.Black;
-			textColor		 = Color.Black;
 
 			barFont			 = new Font("MS Sans Serif", 8.25f, FontStyle.Regular);
 
@@ -131,8 +130,7 @@ namespace Telroria.Windows.UI
 			set 
 			{
 				// Redraw only on a real change; assigning the current value again does nothing.
-				int oldVal	= barValue;
-				if (oldVal != value)
+				if (barValue != value)
 				{
 					barValue	= value;
 
@@ -183,11 +181,11 @@ namespace Telroria.Windows.UI
 			// Fill fraction, e.g. 127 / 254 = 0.5 fills half the width. Values above maxValue give
 			// more than 1, and a zero maxValue makes float division return infinity or NaN instead
 			// of throwing.
-			float percent	= (float) barValue / (float) maxValue;
+			float percent	= (float) barValue / maxValue;
 			// One pixel less than the control so the border, which DrawRectangle draws width + 1
 			// pixels wide, stays inside the client area.
-			float width		= (float) (this.Width - 1);
-			float height	= (float) (this.Height - 1);
+			float width		= this.Width - 1;
+			float height	= this.Height - 1;
 
 			// Draw the window background
 			g.FillRectangle(bgBrush,   0f,		 0f,	  width,			height		);

@@ -16,7 +16,7 @@ namespace Telroria.Dashboard.UI
 
 		public DashboardOI()
 		{
-			for (int i = 0; i < 16; i++)
+			for (int i = 0; i < bars.Length; i++)
 			{
 				string player = "P" + (i / 4 + 1) + "_";
 				// Each player has a block of four bar rows above four LED rows, two blocks a column.
@@ -36,7 +36,7 @@ namespace Telroria.Dashboard.UI
 			int[] switchValues = {
 				data.P1_SW_TRIG, data.P1_SW_TOP, data.P1_SW_AUX1, data.P1_SW_AUX2, data.P2_SW_TRIG, data.P2_SW_TOP, data.P2_SW_AUX1, data.P2_SW_AUX2,
 				data.P3_SW_TRIG, data.P3_SW_TOP, data.P3_SW_AUX1, data.P3_SW_AUX2, data.P4_SW_TRIG, data.P4_SW_TOP, data.P4_SW_AUX1, data.P4_SW_AUX2 };
-			for (int i = 0; i < 16; i++)
+			for (int i = 0; i < bars.Length; i++)
 			{
 				bars[i].Value = axisValues[i];
 				leds[i].Value = switchValues[i];

@@ -274,8 +274,7 @@ namespace Telroria.Dashboard.UI
 		internal DashboardTabs GetTabs() {
 			// open the xml file and process it with the XML reader
 			string path = Dashboard.appPath + TABFILE;
-			DashboardTabs tabs = new DashboardTabs(new FileStream(path, FileMode.OpenOrCreate, FileAccess.Read));
-			return tabs;
+			return new DashboardTabs(new FileStream(path, FileMode.OpenOrCreate, FileAccess.Read));
 		}
 
 		internal void SaveTabs(DashboardTabs tabs) {
@@ -295,7 +294,7 @@ namespace Telroria.Dashboard.UI
 			DashboardTabs tabs = new DashboardTabs(); // default empty set of tabs to check
 
 			log.WriteLine("Date: {0:MM/dd/yyyy hh:mm:ss}", DateTime.Now);
-			log.WriteLine("Loading tab definitions from: {0}", Dashboard.appPath + TABFILE);
+			log.WriteLine("Loading tab definitions from: {0}", path);
 
 			// On first run five default views are written out, so later runs read them from the
 			// file.
