@@ -112,9 +112,9 @@ namespace Telroria.Windows.UI
 			// Draw the centroid and bounding box (if it is visible)
 			if ((x == 0) && (y == 0))
 			{
-				System.Drawing.Drawing2D.HatchBrush  hBrush2 = new System.Drawing.Drawing2D.HatchBrush(System.Drawing.Drawing2D.HatchStyle.BackwardDiagonal, Color.LightGray, Color.White);
-				g.FillRectangle(hBrush2, BORDER + 5, BORDER + 5, WIDTH - 10, HEIGHT - 10);
-				hBrush2.Dispose();
+				System.Drawing.Drawing2D.HatchBrush  hBrush = new System.Drawing.Drawing2D.HatchBrush(System.Drawing.Drawing2D.HatchStyle.BackwardDiagonal, Color.LightGray, Color.White);
+				g.FillRectangle(hBrush, BORDER + 5, BORDER + 5, WIDTH - 10, HEIGHT - 10);
+				hBrush.Dispose();
 				DrawString("TARGET NOT VISIBLE!", WIDTH / 2, HEIGHT / 2, g, LabelLocation.Top);
 			}
 			else

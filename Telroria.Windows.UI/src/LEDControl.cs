@@ -16,7 +16,7 @@ namespace Telroria.Windows.UI
 		private System.Drawing.Brush onBrush;
 		private System.Drawing.Color onColor;
 		private System.Drawing.Color offColor;
-		private System.Drawing.Pen borderColor;
+		private System.Drawing.Pen borderPen;
 		private int ledStatus;
 
 		private System.ComponentModel.Container components = null;
@@ -32,7 +32,7 @@ namespace Telroria.Windows.UI
 
 			onBrush		 = new SolidBrush(onColor);
 			offBrush	 = new SolidBrush(offColor);
-			borderColor  = new Pen(Color.Black, 1);
+			borderPen  = new Pen(Color.Black, 1);
 			ledStatus	 = 0;
 
 			this.Paint	+= new PaintEventHandler(Handle_OnPaint);
@@ -121,7 +121,7 @@ namespace Telroria.Windows.UI
 				g.FillEllipse(onBrush,  0f, 0f, _w, _w);
 			}
 
-			g.DrawEllipse(borderColor,  0f, 0f, _w, _w);
+			g.DrawEllipse(borderPen,  0f, 0f, _w, _w);
 			g.Dispose();
 		}
 
@@ -135,7 +135,7 @@ namespace Telroria.Windows.UI
 				}
 				onBrush.Dispose();
 				offBrush.Dispose();
-				borderColor.Dispose();
+				borderPen.Dispose();
 			}
 			base.Dispose( disposing );
 		}

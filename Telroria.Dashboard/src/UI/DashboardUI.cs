@@ -87,7 +87,7 @@ namespace Telroria.Dashboard.UI
 			ctlTabs.Click += new EventHandler(Tabs_OnClick);
 		}
 
-		private void Menu_OnClick(object sender, System.EventArgs e)
+		private void PortMenu_OnClick(object sender, System.EventArgs e)
 		{
 			MenuItem item = (MenuItem)sender;
 			string port = item.Text.Replace("&", "");
@@ -147,12 +147,12 @@ namespace Telroria.Dashboard.UI
 			foreach(string p in Dashboard.dashboardPort.GetComPorts())
 			{
 				port = new MenuItem(p.Replace("COM", "COM&"));
-				port.Click += new EventHandler(Menu_OnClick);
+				port.Click += new EventHandler(PortMenu_OnClick);
 				mnuPort.MenuItems.Add(port);
 			}
 
 			port = new MenuItem("&UDP");
-			port.Click += new EventHandler(Menu_OnClick);
+			port.Click += new EventHandler(PortMenu_OnClick);
 			mnuPort.MenuItems.Add(port);
 		}
 
