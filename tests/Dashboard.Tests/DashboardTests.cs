@@ -147,6 +147,21 @@ namespace Telroria.Dashboard.Tests
 					Assert.Equal(new[] { "true", "false" }, new[] { Program.SavedTabs(dir)[0].Visible, Program.SavedTabs(dir)[1].Visible });
 				}
 			});
+
+			// With a control inside the last tab's view focused, the tabs are still rebuilt.
+			dir = Program.NewFolder();
+			tabs = new DashboardTabs();
+			tabs.Add("Recording", "Dashboard.Tests", typeof(RecordingView).FullName, "true");
+			tabs.Add("ReplayRC", "ReplayRC", typeof(ReplayRC.ReplayRC).FullName, "true");
+			tabs.SaveAsXML(File.Create(dir + "DashboardTabs.xml"));
+			using (DashboardUI form = new DashboardUI())
+			{
+				form.Show();
+				Program.Tabs(form).SelectedIndex = 1;
+				Assert.True(Program.Find<TextBox>(form, "CaptureTitle").Focus());
+				form.Menu.MenuItems[2].MenuItems[3].PerformClick();
+				Assert.Equal(new[] { "ReplayRC" }, Program.Tabs(form).TabPages.Cast<TabPage>().Select(p => p.Text));
+			}
 		}
 
 		[Fact]

@@ -285,6 +285,7 @@ namespace Telroria.Dashboard.UI
 
 		public void LoadTabs()
 		{
+			ctlTabs.Focus();
 			ctlTabs.TabPages.Clear();
 
 			string path = Dashboard.appPath + TABFILE;
@@ -379,6 +380,7 @@ namespace Telroria.Dashboard.UI
 			SaveTabs(tabs);
 			
 			currentView = null;
+			ctlTabs.Focus();
 			ctlTabs.TabPages.Clear();
 			LoadTabs();
 		}
