@@ -380,8 +380,6 @@ namespace Telroria.Dashboard.UI
 			SaveTabs(tabs);
 			
 			currentView = null;
-			ctlTabs.Focus();
-			ctlTabs.TabPages.Clear();
 			LoadTabs();
 		}
 
